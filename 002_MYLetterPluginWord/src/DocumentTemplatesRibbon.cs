@@ -25,12 +25,23 @@ namespace MYLetterPlugin.Word
         private List<DTO> mergeFieldsAndGroups;
         private List<DTO> contentFieldsAndGroups;
 
+        private void DocumentTemplatesRibbon_Load(object sender, RibbonUIEventArgs e)
+        {
+            dialogs = new Dictionary<String, Boolean>();
+            dialogs[SETTINGS] = false;
+            dialogs[TABLE] = false;
+            mergeFieldsAndGroups = new List<DTO>();
+            contentFieldsAndGroups = new List<DTO>();
+            mergeFieldMenuDict = new Dictionary<FieldTypeDTO, RibbonMenu>();
+            Globals.ThisAddIn.Application.DocumentChange += new Microsoft.Office.Interop.Word.ApplicationEvents4_DocumentChangeEventHandler(DocumentChanged);
+        }
 
         public void InitializeRestContstantsData()
         {
             restClient = new RestClient(serverUrl);
 
-            // Test(...).Result blocks the ribbon thread until the connectivity check completes.
+            // Test(...).Result blocks the ribbon thread until the connectivity check completes;
+            // Test goes on off that thread, so the wait cannot deadlock it.
             // Every insert control stays disabled unless the server answers exactly "OK".
             if (restClient.Test(serverUrl).Result.Equals("OK"))
             {
@@ -117,6 +128,7 @@ namespace MYLetterPlugin.Word
         }
         
         private List<FieldTypeDTO> fieldTypes;
+        private Dictionary<FieldTypeDTO, RibbonMenu> mergeFieldMenuDict;
 
         private void PopulateFieldTypes(List<FieldTypeDTO> fieldTypes)
         {

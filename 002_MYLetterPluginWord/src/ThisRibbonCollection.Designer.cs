@@ -195,6 +195,13 @@ namespace MYLetterPlugin.Word
         internal Microsoft.Office.Tools.Ribbon.RibbonBox box1;
         internal Microsoft.Office.Tools.Ribbon.RibbonEditBox mergeFieldsFilter;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup groupSetting;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton documentIdButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonFilterMergeFields;
+        internal Microsoft.Office.Tools.Ribbon.RibbonMenu mergeFieldsMenu;
+        internal Microsoft.Office.Tools.Ribbon.RibbonMenu contentFieldsMenu;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton tableButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton dataMatrixButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSettings;
 
     }
 

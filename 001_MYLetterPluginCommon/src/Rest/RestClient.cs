@@ -91,7 +91,7 @@ namespace MYLetterPlugin.Common.Rest
             try
             {
                 var httpClient = new HttpClient();
-                return await httpClient.GetStringAsync(url + TEST);
+                return await httpClient.GetStringAsync(url + TEST).ConfigureAwait(false);
             }
             catch (Exception e)
             {
