@@ -44,8 +44,9 @@ namespace MYLetterPlugin.Stubs
             {
                 foreach (RibbonTab tab in ribbon.Tabs)
                 {
-                    ribbonPanel.Controls.Add(new Label { Text = tab.Label, AutoSize = true, Font = new Font(Font, FontStyle.Bold) });
-                    ribbonPanel.SetFlowBreak(ribbonPanel.Controls[ribbonPanel.Controls.Count - 1], true);
+                    Label tabLabel = new Label { Text = tab.Label, AutoSize = true, Font = new Font(Font, FontStyle.Bold) };
+                    ribbonPanel.Controls.Add(tabLabel);
+                    ribbonPanel.SetFlowBreak(tabLabel, true);
                     foreach (RibbonGroup group in tab.Groups)
                     {
                         GroupBox groupBox = new GroupBox { Text = group.Label, AutoSize = true };
