@@ -51,8 +51,8 @@ namespace Microsoft.Office.Tools.Ribbon
     }
 
     /// <summary>
-    /// The add-in changes these lists from its request callbacks while the host reads them, so
-    /// each call takes a lock and enumeration walks a copy.
+    /// The add-in's request callbacks may change these lists on another thread than the one that
+    /// reads them, so each call takes a lock and enumeration walks a copy.
     /// </summary>
     public class RibbonList<T> : IEnumerable<T>
     {

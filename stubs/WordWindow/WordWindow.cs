@@ -59,8 +59,8 @@ namespace MYLetterPlugin.Stubs
             }
             Controls.Add(documentView);
             Controls.Add(ribbonPanel);
-            // The add-in's request callbacks change the ribbon on other threads, so the window reads
-            // it on its own thread at each tick.
+            // The add-in's request callbacks change the ribbon when the service answers, so the
+            // window reads it again at each tick.
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (sender, e) => ShowRibbonAndDocument();
             timer.Start();

@@ -19,6 +19,7 @@ namespace MYLetterPlugin.Tests
     public class RibbonTests
     {
         private static string service = StartService();
+        private static Control ui = StartUiThread();
         private Microsoft.Office.Interop.Word.Application application = new Microsoft.Office.Interop.Word.Application();
         private DocumentTemplatesRibbon ribbon;
 
@@ -45,18 +46,35 @@ namespace MYLetterPlugin.Tests
         }
 
         /// <summary>
-        /// Opens the document on a thread with the window's synchronization context, as Word does.
+        /// A thread with a message loop, as Word's window has, for the add-in to run its handlers on.
         /// </summary>
-        private void Open(string path)
+        private static Control StartUiThread()
         {
+            Control control = null;
+            ManualResetEventSlim started = new ManualResetEventSlim();
             Thread thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                application.Open(path);
+                control = new Control();
+                control.CreateControl();
+                started.Set();
+                System.Windows.Forms.Application.Run();
             });
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(thread.Join(10000), "opening the document hangs");
+            started.Wait();
+            return control;
+        }
+
+        private static void OnUiThread(Action action)
+        {
+            IAsyncResult result = ui.BeginInvoke(action);
+            Assert.True(result.AsyncWaitHandle.WaitOne(10000), "the UI thread hangs");
+            ui.EndInvoke(result);
+        }
+
+        private void Open(string path)
+        {
+            OnUiThread(() => application.Open(path));
         }
 
         private static string Labels(RibbonControl control)
@@ -120,7 +138,15 @@ namespace MYLetterPlugin.Tests
             Open(service + "/skabeloner/Dokumenter");
             WaitForMenus("Adresse,CPR-nummer,navn,Sagen", "Afsnit,Hilsen");
             ribbon.mergeFieldsFilter.Text = "NUMMER";
-            ribbon.buttonFilterMergeFields.PerformClick();
+            // The answers change the menus on the UI thread alone, so they wait while it is busy.
+            string whileBusy = null;
+            OnUiThread(() =>
+            {
+                ribbon.buttonFilterMergeFields.PerformClick();
+                Thread.Sleep(1000);
+                whileBusy = Labels(ribbon.mergeFieldsMenu) + " | " + Labels(ribbon.contentFieldsMenu);
+            });
+            Assert.Equal("Adresse,CPR-nummer,navn,Sagen | Afsnit,Hilsen", whileBusy);
             WaitForMenus("Adresse,CPR-nummer,Sagen", "");
             Assert.Equal("Postnummer", Labels(ribbon.mergeFieldsMenu.Items.First()));
             ribbon.mergeFieldsFilter.Text = "";

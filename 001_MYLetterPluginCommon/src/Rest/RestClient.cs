@@ -24,7 +24,8 @@ namespace MYLetterPlugin.Common.Rest
         public static string TEST = "/test";
 
         /// <summary>
-        /// Receives the parsed list on a thread-pool thread, not on the caller's thread.
+        /// Receives the parsed list through the caller's synchronization context, so on the UI
+        /// thread when the request was made there; with no context, on a thread-pool thread.
         /// </summary>
         public delegate void DataReadyDelegate<T>(List<T> data);
 
@@ -46,6 +47,7 @@ namespace MYLetterPlugin.Common.Rest
         {
             // Returns at once. On failure the error is only logged and the callback is never
             // invoked.
+            SynchronizationContext context = SynchronizationContext.Current;
             Task.Run(async () =>
             {
                 try
@@ -63,7 +65,10 @@ namespace MYLetterPlugin.Common.Rest
                         {
                             string content = await httpResponse.Content.ReadAsStringAsync();
                             List<T> list = JsonDeserializer.ParseJson<T>(content);
-                            method.Invoke(list);
+                            if (context != null)
+                                context.Send(state => method.Invoke(list), null);
+                            else
+                                method.Invoke(list);
                         }
                         else
                         {
@@ -90,8 +95,10 @@ namespace MYLetterPlugin.Common.Rest
         {
             try
             {
-                var httpClient = new HttpClient();
-                return await httpClient.GetStringAsync(url + TEST).ConfigureAwait(false);
+                using (var httpClient = new HttpClient())
+                {
+                    return await httpClient.GetStringAsync(url + TEST).ConfigureAwait(false);
+                }
             }
             catch (Exception e)
             {
@@ -104,7 +111,7 @@ namespace MYLetterPlugin.Common.Rest
         {
             string request = url + method + "?";
             if (!string.IsNullOrEmpty(filter))
-                request += "filter=" + filter + "&";
+                request += "filter=" + Uri.EscapeDataString(filter) + "&";
             return request.TrimEnd('?', '&');
         }
 
