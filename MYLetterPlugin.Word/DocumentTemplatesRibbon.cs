@@ -193,9 +193,9 @@ namespace MYLetterPlugin.Word
         {
             if (!dialogs[TABLE])
             {
-                InsertTableDialog creditIdDialog = new InsertTableDialog(this);
+                InsertTableDialog insertTableDialog = new InsertTableDialog(this);
                 dialogs[TABLE] = true;
-                creditIdDialog.Show();
+                insertTableDialog.Show();
             }
         }
 
@@ -212,11 +212,11 @@ namespace MYLetterPlugin.Word
                 {
                     FieldGroupDTO fieldGroup = (FieldGroupDTO)dto;
 
-                    RibbonMenu ribbonButton = Factory.CreateRibbonMenu();
-                    ribbonButton.Label = fieldGroup.DisplayName;
-                    ribbonButton.Tag = fieldGroup;
-                    ribbonButton.Enabled = true;
-                    menu.Items.Add(ribbonButton);
+                    RibbonMenu groupMenu = Factory.CreateRibbonMenu();
+                    groupMenu.Label = fieldGroup.DisplayName;
+                    groupMenu.Tag = fieldGroup;
+                    groupMenu.Enabled = true;
+                    menu.Items.Add(groupMenu);
 
                     // A group with null Fields still appears, as an empty submenu.
                     if (fieldGroup.Fields != null)
@@ -232,7 +232,7 @@ namespace MYLetterPlugin.Word
                             fieldButton.SuperTip = field.Tooltip;
                             fieldButton.Click += new RibbonControlEventHandler(this.fieldButton_Click);
 
-                            ribbonButton.Items.Add(fieldButton);
+                            groupMenu.Items.Add(fieldButton);
                         }
                     }
                 }

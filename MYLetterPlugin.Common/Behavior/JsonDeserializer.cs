@@ -20,10 +20,10 @@ namespace MYLetterPlugin.Common.Behavior
         {
             try
             {
-                var mergeFieldList = JsonConvert.DeserializeObject<List<T>>(json, new DTOConverter());
+                var dtoList = JsonConvert.DeserializeObject<List<T>>(json, new DTOConverter());
                 // Logs every element at info level, so large lists produce long log entries.
-                log.InfoFormat("ParseJson list elements of type {0}: {1};", typeof(T), DTO.ListToString(mergeFieldList));
-                return mergeFieldList != null ? mergeFieldList : new List<T>();
+                log.InfoFormat("ParseJson list elements of type {0}: {1};", typeof(T), DTO.ListToString(dtoList));
+                return dtoList != null ? dtoList : new List<T>();
             }
             catch (Exception e)
             {
